@@ -1,0 +1,2 @@
+<%@ Control Language="C#" Inherits="UserControls.PageMenuMUC" %>
+<asp:Literal ID="ltlMenu" runat="server" />
