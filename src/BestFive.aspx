@@ -22,10 +22,13 @@
         var arrLoginAllowed = <%= strLoginAllowed %>;
         var strIsCombinedDepth = '<%= strIsCombinedDepth %>';
         var objExchange = document.getElementById('ddlExchange');
-        var arrExchange = strExAllowed.split(',');
-        for (var i = 0; objExchange != null && strExAllowed != '' && i < arrExchange.length; i++)
+        if (objExchange != null && strExAllowed != '')
         {
-            objExchange.options.add(new Option(arrExchange[i].split(':')[0], arrExchange[i]));
+            var arrExchange = strExAllowed.split(',');
+            for (var i = 0; i < arrExchange.length; i++)
+            {
+                objExchange.options.add(new Option(arrExchange[i].split(':')[0], arrExchange[i]));
+            }
         }
     </script>
 </body>
