@@ -15,17 +15,18 @@ public class MarketFeed
         {
             objDepth.Columns.Add(strColumn);
         }
-        AddLevels(objDepth, strSegment, strToken, "B", 0, 1);
-        AddLevels(objDepth, strSegment, strToken, "S", 5, -1);
+        string[] arrOrders = File.ReadAllLines(Path.Combine(HttpRuntime.AppDomainAppPath, "stubs/orders.txt"));
+        AddLevels(objDepth, arrOrders, strSegment, strToken, "B", 0, 1);
+        AddLevels(objDepth, arrOrders, strSegment, strToken, "S", 5, -1);
         return objDepth;
     }
 
     // Sums one side's orders at each price into a level and writes the five best, from intColumn on
     // (orders, quantity, price, a column apart by intStep): bids highest price first, asks lowest first.
-    private static void AddLevels(DataTable objDepth, string strSegment, string strToken, string strSide, int intColumn, int intStep)
+    private static void AddLevels(DataTable objDepth, string[] arrOrders, string strSegment, string strToken, string strSide, int intColumn, int intStep)
     {
         SortedDictionary<decimal, int[]> objLevels = new SortedDictionary<decimal, int[]>();
-        foreach (string strLine in File.ReadAllLines(Path.Combine(HttpRuntime.AppDomainAppPath, "stubs/orders.txt")))
+        foreach (string strLine in arrOrders)
         {
             string[] arrOrder = strLine.Split(' ');
             if (arrOrder[0] == strSegment && arrOrder[1] == strToken && arrOrder[2] == strSide)
