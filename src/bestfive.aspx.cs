@@ -54,20 +54,6 @@ public class BestFive : FT.BasePage, System.Web.SessionState.IRequiresSessionSta
     protected bool IsTabletRequest = false;
     private FT.TradingBL.User objUser;
     #endregion
-    protected System.Web.Profile.DefaultProfile Profile
-    {
-        get
-        {
-            return (System.Web.Profile.DefaultProfile)this.Context.Profile;
-        }
-    }
-    protected ASP.global_asax ApplicationInstance
-    {
-        get
-        {
-            return (ASP.global_asax)this.Context.ApplicationInstance;
-        }
-    }
     #region Events
 
     protected void Page_Load(object sender, System.EventArgs e)

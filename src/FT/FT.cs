@@ -31,10 +31,3 @@ namespace FT
         }
     }
 }
-
-namespace ASP
-{
-    public class global_asax : System.Web.HttpApplication
-    {
-    }
-}
