@@ -179,7 +179,6 @@ public class BestFive : FT.BasePage, System.Web.SessionState.IRequiresSessionSta
     }
     protected void Best5UC_btnRefreshEvent(object sender, EventArgs e)
     {
-        Label lblError = (Label)Best5UC.FindControl("lblErrorTxt");
         Best5UC.LoadBestFiveDetails(CommonMethods.ConvertToMappedSegmentId(hdnMktId.Value.ToString()), hdnToken.Value.ToString());
 
     }
